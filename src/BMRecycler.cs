@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the items that BMPool hands out and takes back.
+/// </summary>
+public class BMRecycler : MonoBehaviour
+{
+}
