@@ -138,9 +138,8 @@ public class LevelSceneHandler : MonoBehaviour, IGameScene, IHandlerBase
 
 	private void DestroyLevelItem()
 	{
-		// BMPool.Abandon is called with the index still moving up. If it reparents the child, the
-		// following children shift down and some of them are skipped.
-		for (int i = 0; i < levelItemRoot.childCount; ++i)
+		// BMPool.Abandon reparents the child, so the children are taken from the last one down.
+		for (int i = levelItemRoot.childCount - 1; i >= 0; --i)
 		{
 			BMPool.Abandon(levelItemRoot.GetChild(i).gameObject);
 		}

@@ -129,9 +129,8 @@ public class PackageSceneHandler : MonoBehaviour, IGameScene, IHandlerBase
 
 	private void DestroyPackageItem()
 	{
-		// BMPool.Abandon is called with the index still moving up. If it reparents the child, the
-		// following children shift down and some of them are skipped.
-		for (int i = 0; i < packageItemRoot.childCount; ++i)
+		// BMPool.Abandon reparents the child, so the children are taken from the last one down.
+		for (int i = packageItemRoot.childCount - 1; i >= 0; --i)
 		{
 			BMPool.Abandon(packageItemRoot.GetChild(i).gameObject);
 		}
