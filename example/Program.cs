@@ -52,7 +52,7 @@ public static class Program
             Top.SendMessage("OnButton", t_button.AddComponent<tk2dUIItem>());
             UnityEngine.Object.Destroy(t_button);
         }
-        else if (_command == "select")
+        else if (_command == "select" && Selectable(Top).Count() >= int.Parse(_arg))
             Selectable(Top).ElementAt(int.Parse(_arg) - 1).SendMessageUpwards("Select");
         else if (_command == "touch")
             Top.SendMessage("TouchScreen");
@@ -99,6 +99,8 @@ public static class Program
                     t_line += " [" + (t_selectable.IndexOf(t_go) + 1) + "]";
                 if (t_go.GetComponent<tk2dTextMesh>() != null)
                     t_line += " \"" + t_go.GetComponent<tk2dTextMesh>().text.Replace("\n", "\\n") + "\"";
+                if (t_go.transform.localScale != Vector3.one)
+                    t_line += " x" + t_go.transform.localScale.x.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
                 if (t_go.GetComponent<tk2dSlicedSprite>() != null)
                     t_line += " <" + t_go.GetComponent<tk2dSlicedSprite>().spriteName + ">";
                 Console.WriteLine(t_line);
@@ -120,14 +122,15 @@ public static class Program
     {
         Tile[] t_tiles = All(_root).Select(o => o.GetComponent<Tile>()).Where(t => t != null).ToArray();
         Cube t_cube = All(_root).Select(o => o.GetComponent<Cube>()).FirstOrDefault(c => c != null);
-        if (t_tiles.Length == 0 || t_cube == null)
+        if (!_root.activeSelf || t_tiles.Length == 0 || t_cube == null)
             return;
 
-        int t_width = t_tiles.Max(t => t.point.x) + 1, t_height = t_tiles.Max(t => t.point.y) + 1;
-        for (int y = Math.Max(t_height, t_cube.point.Max(p => p.y) + 1) - 1; y >= Math.Min(0, t_cube.point.Min(p => p.y)); --y)
+        Console.WriteLine("block: " + t_cube.type);
+        List<Point> t_points = t_tiles.Select(t => t.point).Concat(t_cube.point).ToList();
+        int t_left = t_points.Min(p => p.x);
+        for (int y = t_points.Max(p => p.y); y >= t_points.Min(p => p.y); --y)
         {
-            char[] t_row = new string(' ', Math.Max(t_width, t_cube.point.Max(p => p.x) + 1) - Math.Min(0, t_cube.point.Min(p => p.x))).ToCharArray();
-            int t_left = Math.Min(0, t_cube.point.Min(p => p.x));
+            char[] t_row = new string(' ', t_points.Max(p => p.x) - t_left + 1).ToCharArray();
             foreach (Tile t_tile in t_tiles.Where(t => t.point.y == y && t.state != TILE_STATE.NONE))
                 t_row[t_tile.point.x - t_left] = t_tile.state == TILE_STATE.SWITCH_ON ? char.ToUpper(TileChars[(int)t_tile.type]) : TileChars[(int)t_tile.type];
             foreach (Point t_point in t_cube.point.Where(p => p.y == y))
