@@ -32,6 +32,7 @@ public class PlayTests : GameRun
         string t_clear = Last(Start(new[] { "touch" }.Concat(Swipes(Hint(0, 0))).ToArray()));
         Assert.Contains("titleText \"Aries 1 Clear!\"", t_clear);
         Assert.Contains("Welcome to", t_clear);
+        Assert.Contains("\"Wallet_coin\":\"10\"", File.ReadAllText(Path.Combine(dataDir, "prefs.json")));
 
         string t_levels = Last(Start("touch", "tap no", "tap check", "tap ok", "select 1"));
         Assert.Equal(3, Regex.Matches(t_levels, "starObjs").Count);
