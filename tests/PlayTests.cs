@@ -79,6 +79,47 @@ public class PlayTests : GameRun
         Assert.Contains("7 moves (best 3)", t_clears[3]);
     }
 
+    /// <summary>
+    /// Plays Aries 1 to 10 by their hints. On the way: Aries 3's soft switch is stood on, left and
+    /// stood on again; Aries 4's teleport, 7's hard switch, 9's walker and 10's size change are
+    /// reached by the hint; on Aries 6 the block first stands on a weak tile.
+    /// </summary>
+    [Fact]
+    public void SpecialTilesDoWhatTheySay()
+    {
+        string[] t_parts = { "URD next", "RRURD next", "LL", "RL", "RL", "RDL next", "RUR", "RDL next", "URRDLUR next",
+                             "RDL", "ULDRUUL next", "LDR", "U", "RRD next", "DLLDRUR next", "RULDRU", "LL next", "DLDLUR" };
+        List<string> t_commands = new List<string> { "touch" };
+        int[] t_at = new int[t_parts.Length];
+        for (int i = 0; i < t_parts.Length; ++i)
+        {
+            t_commands.AddRange(Swipes(t_parts[i].Split(' ')[0]));
+            t_at[i] = t_commands.Count + 1;
+            if (t_parts[i].EndsWith("next"))
+            {
+                t_commands.Add("tap next");
+            }
+        }
+        string[] t_screens = Start(t_commands.ToArray()).Split("----");
+        Func<int, string> t_board = i => Board(t_screens[t_at[i]]);
+
+        // Aries 3: standing on the soft switch shows its hidden tile, standing on it again hides it.
+        Assert.Contains("+", t_board(2));
+        Assert.DoesNotContain("+", t_board(3));
+        Assert.Contains("+", t_board(4));
+        // Aries 4: the teleport sends the block to its target.
+        Assert.Contains("|.#..   |", t_board(6));
+        // Aries 6: standing on a weak tile breaks it and starts the level again.
+        Assert.Contains("moveText \"0\"", t_screens[t_at[9]]);
+        Assert.Equal(Board(t_screens[t_at[8] + 1]), t_board(9));
+        // Aries 7: standing on the hard switch shows its hidden tiles.
+        Assert.Contains("++", t_board(11));
+        Assert.Contains("H", t_board(12));
+        // Aries 9: the moving walker carries the block one tile on; Aries 10: the size change.
+        Assert.Contains("|G.m# ..|", t_board(15));
+        Assert.Contains("block: SHORT", t_board(17));
+    }
+
     [Fact]
     public void GuideSpendsOneAndSolvesTheLevelByItself()
     {
