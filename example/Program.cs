@@ -52,8 +52,8 @@ public static class Program
             Top.SendMessage("OnButton", t_button.AddComponent<tk2dUIItem>());
             UnityEngine.Object.Destroy(t_button);
         }
-        else if (_command == "select" && Selectable(Top).Count() >= int.Parse(_arg))
-            Selectable(Top).ElementAt(int.Parse(_arg) - 1).SendMessageUpwards("Select");
+        else if (_command == "select")
+            Selectable(Top).ElementAtOrDefault(int.Parse(_arg) - 1)?.SendMessageUpwards("Select");
         else if (_command == "touch")
             Top.SendMessage("TouchScreen");
         else if (_command == "back")
@@ -64,16 +64,21 @@ public static class Program
             Console.WriteLine("commands: tap NAME, select N, touch, back, swipe up|right|down|left, wait SECONDS, pause, resume, quit");
     }
 
-    /// <summary>The shown objects under _root, depth first.</summary>
-    private static IEnumerable<GameObject> Shown(GameObject _root)
+    /// <summary>The objects under _root, depth first; only the shown ones, board pieces aside, when _shownOnly.</summary>
+    private static IEnumerable<GameObject> Tree(GameObject _root, bool _shownOnly)
     {
-        if (!_root.activeSelf || _root.transform.localScale == Vector3.zero || _root.GetComponent<Tile>() != null || _root.GetComponent<Cube>() != null)
+        if (_shownOnly && (!_root.activeSelf || _root.transform.localScale == Vector3.zero || _root.GetComponent<Tile>() != null || _root.GetComponent<Cube>() != null))
             yield break;
 
         yield return _root;
         for (int i = 0; i < _root.transform.childCount; ++i)
-            foreach (GameObject t_go in Shown(_root.transform.GetChild(i).gameObject))
+            foreach (GameObject t_go in Tree(_root.transform.GetChild(i).gameObject, _shownOnly))
                 yield return t_go;
+    }
+
+    private static IEnumerable<GameObject> Shown(GameObject _root)
+    {
+        return Tree(_root, true);
     }
 
     private static IEnumerable<GameObject> Selectable(GameObject _root)
@@ -120,9 +125,11 @@ public static class Program
     /// <summary>The board from above, top row first: tiles by type, the block as #.</summary>
     private static void PrintBoard(GameObject _root)
     {
-        Tile[] t_tiles = All(_root).Select(o => o.GetComponent<Tile>()).Where(t => t != null).ToArray();
-        Cube t_cube = All(_root).Select(o => o.GetComponent<Cube>()).FirstOrDefault(c => c != null);
-        if (!_root.activeSelf || t_tiles.Length == 0 || t_cube == null)
+        if (!_root.activeSelf)
+            return;
+        Tile[] t_tiles = Tree(_root, false).Select(o => o.GetComponent<Tile>()).Where(t => t != null).ToArray();
+        Cube t_cube = Tree(_root, false).Select(o => o.GetComponent<Cube>()).FirstOrDefault(c => c != null);
+        if (t_tiles.Length == 0 || t_cube == null)
             return;
 
         Console.WriteLine("block: " + t_cube.type);
@@ -137,13 +144,5 @@ public static class Program
                 t_row[t_point.x - t_left] = '#';
             Console.WriteLine("|" + new string(t_row) + "|");
         }
-    }
-
-    private static IEnumerable<GameObject> All(GameObject _root)
-    {
-        yield return _root;
-        for (int i = 0; i < _root.transform.childCount; ++i)
-            foreach (GameObject t_go in All(_root.transform.GetChild(i).gameObject))
-                yield return t_go;
     }
 }

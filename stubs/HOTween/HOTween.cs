@@ -38,13 +38,17 @@ namespace Holoville.HOTween
         internal object target;
         internal float duration;
         internal TweenParms parms;
+        private Accessor[] members;
         private object[] from;
 
         /// <summary>Sets every property at time _elapsed from the tween's start; start values are taken on the first call.</summary>
         internal void Apply(float _elapsed)
         {
             if (from == null)
-                from = parms.props.Select(p => Member(p.Key).GetValue(target)).ToArray();
+            {
+                members = parms.props.Select(p => Member(p.Key)).ToArray();
+                from = members.Select(m => m.GetValue(target)).ToArray();
+            }
 
             float t = duration <= 0f ? 1f : Math.Min(1f, _elapsed / duration);
             switch (parms.ease)
@@ -54,7 +58,7 @@ namespace Holoville.HOTween
             }
 
             for (int i = 0; i < from.Length; ++i)
-                Member(parms.props[i].Key).SetValue(target, Lerp(from[i], parms.props[i].Value, t));
+                members[i].SetValue(target, Lerp(from[i], parms.props[i].Value, t));
         }
 
         private static object Lerp(object _from, object _to, float t)

@@ -23,8 +23,15 @@ namespace UnityEngine
 
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
         private static readonly List<Component> starting = new List<Component>();
-        private static readonly List<KeyValuePair<Component, IEnumerator>> routines = new List<KeyValuePair<Component, IEnumerator>>();
-        private static readonly Dictionary<IEnumerator, object> waits = new Dictionary<IEnumerator, object>();
+        private static readonly List<Routine> routines = new List<Routine>();
+
+        /// <summary>A running coroutine and what it last yielded.</summary>
+        private class Routine
+        {
+            public Component owner;
+            public IEnumerator body;
+            public object wait;
+        }
 
         public static void LoadScene(string _name)
         {
@@ -56,9 +63,9 @@ namespace UnityEngine
                 }
             }
 
-            foreach (KeyValuePair<Component, IEnumerator> t_routine in routines.ToArray())
+            foreach (Routine t_routine in routines.ToArray())
             {
-                object t_wait = waits[t_routine.Value];
+                object t_wait = t_routine.wait;
                 if (t_wait is WaitForSeconds)
                 {
                     ((WaitForSeconds)t_wait).seconds -= FrameTime;
@@ -68,7 +75,7 @@ namespace UnityEngine
                 else if (t_wait is AsyncOperation && !((AsyncOperation)t_wait).isDone)
                     continue;
 
-                Advance(t_routine.Key, t_routine.Value);
+                Advance(t_routine);
             }
 
             Holoville.HOTween.HOTween.Update(FrameTime);
@@ -102,19 +109,17 @@ namespace UnityEngine
 
         internal static void StartCoroutine(Component _owner, IEnumerator _routine)
         {
-            routines.Add(new KeyValuePair<Component, IEnumerator>(_owner, _routine));
-            Advance(_owner, _routine);
+            Routine t_routine = new Routine { owner = _owner, body = _routine };
+            routines.Add(t_routine);
+            Advance(t_routine);
         }
 
-        private static void Advance(Component _owner, IEnumerator _routine)
+        private static void Advance(Routine _routine)
         {
-            if (!_owner.destroyed && _routine.MoveNext())
-            {
-                waits[_routine] = _routine.Current;
-                return;
-            }
-            routines.RemoveAll(r => r.Value == _routine);
-            waits.Remove(_routine);
+            if (!_routine.owner.destroyed && _routine.body.MoveNext())
+                _routine.wait = _routine.body.Current;
+            else
+                routines.Remove(_routine);
         }
     }
 }
