@@ -60,6 +60,11 @@ public class MainSceneHandler : UnityEngine.MonoBehaviour, IGameScene, IHandlerB
 	/// </summary>
 	void TouchScreen()
 	{
+		if (isTouched)
+		{
+			return;
+		}
+
 		BMSoundHelper.Play("UIclick", false, 1.0f);
 
 		isTouched = true;
