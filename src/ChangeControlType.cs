@@ -6,7 +6,7 @@ public class ChangeControlType : Quest
 {
     private const int rewardCount = 1;
     /// <summary>
-    /// The quest is achieved only when the settings popup reports control type 0.
+    /// The code this quest waits for: the settings popup raises 0 for the control type switch.
     /// </summary>
     private const int value = 0;
 

@@ -21,7 +21,7 @@ public class OpenStarMode : Quest
     /// <summary>
     /// Any state other than TRACKING counts as achieved, not only ACHIEVED.
     /// </summary>
-    protected override bool IsAchieved => State != STATE.TRACKING ? true : false;
+    protected override bool IsAchieved => State != STATE.TRACKING;
 
     public override void BeginTracking()
     {
